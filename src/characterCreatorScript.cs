@@ -67,6 +67,7 @@ public class characterCreatorScript : MonoBehaviour {
         txt_skinColor.text = "SKIN COLOR " + mainSceneScript.skinColor.ToString();
         txt_eye.text = "EYE " + mainSceneScript.eye.ToString();
         txt_eyebrows.text = "EYEBROW " + mainSceneScript.eyeBrow.ToString();
+        txt_nose.text = "NOSE " + mainSceneScript.nose.ToString();
         txt_hair.text = "HAIR " + mainSceneScript.hair.ToString();
         txt_hairColor.text = "HAIRCOLOR " + mainSceneScript.hairColor.ToString();
     }

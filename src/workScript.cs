@@ -22,7 +22,7 @@ public class workScript : MonoBehaviour {
 
 		if(mainSceneScript.isWorkFirstStart==1){
 			dialogScript.playFirst("work");
-			mainSceneScript.isBarberFirstStart = 0;
+			mainSceneScript.isWorkFirstStart = 0;
 			PlayerPrefs.SetInt ("isWorkFirstStart",mainSceneScript.isWorkFirstStart);
 		}else{
 			showBubbles ();
