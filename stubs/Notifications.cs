@@ -7,14 +7,10 @@ namespace Unity.Notifications.Android {
 	public enum Importance { Default }
 
 	public class AndroidNotificationChannel {
-		public string Id, Name, Description;
-		public Importance Importance;
+		public string Id;
 
 		public AndroidNotificationChannel(string id, string name, string description, Importance importance) {
 			Id = id;
-			Name = name;
-			Description = description;
-			Importance = importance;
 		}
 	}
 
