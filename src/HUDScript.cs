@@ -31,13 +31,13 @@ public class HUDScript : MonoBehaviour {
 	/// Value the counter animates from; the matching seged field is the offset added so far.
 	/// </summary>
 	public static float eredetiMoney;
-	private float segedMoney;
+	private static float segedMoney;
 
 	public static float eredetiEnergy;
-	private float segedEnergy;
+	private static float segedEnergy;
 
 	public static float eredetiXP;
-	private float segedXP;
+	private static float segedXP;
 
 	/// <summary>
 	/// False while the matching counter is still animating.
@@ -221,6 +221,7 @@ public class HUDScript : MonoBehaviour {
 	public static void loadHUDDatasXP(int neweredetiXP,int newXP){
 		if (neweredetiXP != newXP) {
 			eredetiXP = neweredetiXP;
+			segedXP = 0;
 			mainSceneScript.xp = newXP;
 			PlayerPrefs.SetInt ("xp", mainSceneScript.xp);
 			isXPOk = false;
@@ -233,6 +234,7 @@ public class HUDScript : MonoBehaviour {
 	public static void loadHUDDatasMoney(int neweredetiMoney,int newMoney){
 		if (neweredetiMoney != newMoney) {
 			eredetiMoney = neweredetiMoney;
+			segedMoney = 0;
 			mainSceneScript.money = newMoney;
 			PlayerPrefs.SetInt ("money", mainSceneScript.money);
 			isMoneyOk = false;
@@ -253,6 +255,7 @@ public class HUDScript : MonoBehaviour {
 
 		if (neweredetiEnergy != newEnergy) {
 			eredetiEnergy = neweredetiEnergy;
+			segedEnergy = 0;
 			mainSceneScript.energy = newEnergy;
 			if (mainSceneScript.energy > 100) {
 				mainSceneScript.energy = 100;

@@ -124,10 +124,10 @@ public class LogIn : MonoBehaviour {
 	// Firebase email sign in callback, only local debug operation
 	private void HandleEmailSigninResult(Task<FirebaseUser> authTask) {
 		if (authTask.IsCanceled) {
-			return;
+			throw new TaskCanceledException(authTask);
 		}
 		if (authTask.IsFaulted) {
-			return;
+			throw authTask.Exception;
 		}
 		Debug.Log ("Email signin done.");
 		user = auth.CurrentUser;

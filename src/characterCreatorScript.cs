@@ -279,6 +279,7 @@ public class characterCreatorScript : MonoBehaviour {
             mainSceneScript.hairColor = 8;
             mainSceneScript.eyeBrowColor = 8;
         }
+        mainSceneScript.facialHairColor = mainSceneScript.hairColor;
         setcharacterPos(2);
         setText();
         loadCharacter.LoadFullCharacter();

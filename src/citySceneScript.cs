@@ -468,9 +468,9 @@ public class citySceneScript : MonoBehaviour {
 		Social.localUser.Authenticate ((bool success) => {
 			if (success) {
 				mainSceneScript.googlePlayIn = true;
+				Social.ShowLeaderboardUI ();
 			}
 		});
-		Social.ShowLeaderboardUI ();
 	}
 	public void ShowAchievementsGoogle() {
 		Social.localUser.Authenticate ((bool success) => {
@@ -573,7 +573,7 @@ public class citySceneScript : MonoBehaviour {
 		// PlayerPrefs so the countdown survives a restart.
 		HUDScript.loadHUDDatasMoney (mainSceneScript.money, mainSceneScript.money + rndFreeGift);
 
-		Notification.instance.ScheduleCustom("FREE GIFT", "COLLECT IN IRON MUSCLE 2!", TimeSpan.FromMinutes(60));
+		Notification.instance.ScheduleCustom("FREE GIFT", "COLLECT IN IRON MUSCLE 2!", TimeSpan.FromHours(nextFreeGift));
 		// The next gift time counts from the moment of collection, not from when the previous gift
 		// became available.
 		mainSceneScript.timeRemainingFreeGift = DateTime.Now.AddHours (nextFreeGift);
@@ -605,6 +605,7 @@ public class citySceneScript : MonoBehaviour {
 			// pays whatever value it holds then.
 			rndFreeGift = rndFreeGift * 2;
 			txt_freeGift.text = "+" + rndFreeGift;
+			btn_freeGiftDouble.SetActive (false);
 			break;
 		case ShowResult.Skipped:
 			Debug.Log ("The ad was skipped before reaching the end.");

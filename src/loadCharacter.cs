@@ -82,9 +82,7 @@ public class loadCharacter : MonoBehaviour {
             imageChange("img_hand_right" + imgNumber, "character/body/common/hand left closed", loadSkinColor(newSkinColor));
             imageChange("img_hand_left" + imgNumber, "character/body/common/hand right closed", loadSkinColor(newSkinColor));
         }
-        // Resources.Load paths are case-sensitive on device builds, so this capital "Character"
-        // resolves only if the folder name matches it.
-        imageChange("img_right_feet" + imgNumber, "Character/body/common/feet right", loadSkinColor(newSkinColor));
+        imageChange("img_right_feet" + imgNumber, "character/body/common/feet right", loadSkinColor(newSkinColor));
         imageChange("img_left_feet" + imgNumber, "character/body/common/feet left", loadSkinColor(newSkinColor));
 
         //HAIR

@@ -31,6 +31,7 @@ public class JobTests {
 		Assert.Equal("HAIR 2", Game.Text("txt_hair"));
 		Assert.Equal("character/body/head/hairs/2", Game.Image("img_hair").sprite.name);
 		Assert.Equal(new Vector2(-600, -1000), Game.Position("img_karakter"));
+		Assert.Equal("character/body/common/feet right", Game.Image("img_right_feet").sprite.name);
 		game.Type("nextNose", "nextHairColor");
 		Assert.Equal("NOSE 2", Game.Text("txt_nose"));
 		Assert.Equal("HAIRCOLOR 3", Game.Text("txt_hairColor"));
@@ -205,7 +206,7 @@ public class JobTests {
 		game.Type("sendNotificationFreeGift");
 		Assert.Equal(100 + gift, PlayerPrefs.GetInt("money"));
 		Assert.InRange((Game.SavedTime("timeRemainingFreeGift") - DateTime.Now).TotalHours, hours - 0.01, hours);
-		Assert.InRange(game.NotifiedIn("FREE GIFT"), 59, 60);
+		Assert.InRange(game.NotifiedIn("FREE GIFT"), hours * 60 - 1, hours * 60);
 		Assert.False(GameObject.Find("img_freeGift").activeSelf);
 	}
 

@@ -183,6 +183,7 @@ public class RuleTests {
 		int gift = int.Parse(Game.Text("txt_freeGift").Substring(1));
 		game.Type("DoubleFreeGift");
 		Assert.Equal("+" + 2 * gift, Game.Text("txt_freeGift"));
+		Assert.False(GameObject.Find("btn_freeGiftDouble").activeSelf);
 		game.Type("sendNotificationFreeGift");
 		Assert.Equal(100 + 2 * gift, PlayerPrefs.GetInt("money"));
 	}
