@@ -89,7 +89,7 @@ public class citySceneScript : MonoBehaviour {
 			}
 		}
 
-		// atol visszasz√°mol√°s
+		// atol visszaszámolás
 		if (PlayerPrefs.HasKey ("timeRemaining")) {
 			// The end time is saved as the string of DateTime.ToBinary, the same format used for
 			// timeRemainingFreeGift. Parsing it any other way would fail.
@@ -154,7 +154,7 @@ public class citySceneScript : MonoBehaviour {
 		}
 
 
-		// work visszasz√°mol√°s
+		// work visszaszámolás
 		if(mainSceneScript.isWorking == 1)
 		{
 			// timeRemaining is the shared end time for both work and sleep. Only one of the two is
@@ -190,7 +190,7 @@ public class citySceneScript : MonoBehaviour {
 			}
 		}
 
-		// sleep visszasz√°mol√°s
+		// sleep visszaszámolás
 		else if(mainSceneScript.isSleeping == 1)
 		{
 			ts = Convert.ToDateTime(mainSceneScript.timeRemaining) - currentTime;
