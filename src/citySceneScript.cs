@@ -143,7 +143,7 @@ public class citySceneScript : MonoBehaviour {
 			// Only Hours, Minutes and Seconds are shown, so a wait of 1 h 5 min 3 s reads
 			// "01:05:03". Whole days are not displayed, and once the time has passed the parts go
 			// negative.
-			ts = Convert.ToDateTime (mainSceneScript.timeRemainingFreeGift) - currentTime;
+			ts = mainSceneScript.timeRemainingFreeGift - currentTime;
 			txt_freeGift_time.text = string.Format ("{0:D2}:{1:D2}:{2:D2}", ts.Hours, ts.Minutes, ts.Seconds);
 			// All three totals share one sign, so this is true exactly when TotalSeconds <= 0,
 			// meaning the gift time has been reached.
@@ -159,7 +159,7 @@ public class citySceneScript : MonoBehaviour {
 		{
 			// timeRemaining is the shared end time for both work and sleep. Only one of the two is
 			// expected to be active.
-			ts = Convert.ToDateTime(mainSceneScript.timeRemaining) - currentTime;
+			ts = mainSceneScript.timeRemaining - currentTime;
 			if (ts.TotalHours <= 0 && ts.TotalMinutes <= 0 && ts.TotalSeconds <= 0)
 			{
 				// CollectMoneyForWork sets isWorking to 0, so the payout fires on a single frame
@@ -193,7 +193,7 @@ public class citySceneScript : MonoBehaviour {
 		// sleep visszaszámolás
 		else if(mainSceneScript.isSleeping == 1)
 		{
-			ts = Convert.ToDateTime(mainSceneScript.timeRemaining) - currentTime;
+			ts = mainSceneScript.timeRemaining - currentTime;
 			if (ts.TotalHours <= 0 && ts.TotalMinutes <= 0 && ts.TotalSeconds <= 0) {
 
 				imgSleep.transform.localPosition = new Vector2(0f, 2000f);
