@@ -44,34 +44,34 @@ public class workScript : MonoBehaviour {
 		mainSceneScript.timeRemaining= System.DateTime.Now;
 
 		mainSceneScript.workingMoneyPlus = 0;
-		int message = 0;
+		int min = 0;
 
 		switch (hours){
 		case 8:
 			mainSceneScript.workingMoneyPlus = 500;
 			mainSceneScript.timeRemaining = mainSceneScript.timeRemaining.AddHours (8);
 			// Reminder delay in minutes, matching the hours added above: 8 hours gives 480.
-			message = 480;
+			min = 480;
 			break;
 		case 4:
 			mainSceneScript.workingMoneyPlus = 200;
 			mainSceneScript.timeRemaining = mainSceneScript.timeRemaining.AddHours (4);
-			message = 240;
+			min = 240;
 			break;
 		case 2:
 			mainSceneScript.workingMoneyPlus = 80;
 			mainSceneScript.timeRemaining = mainSceneScript.timeRemaining.AddHours (2);
-			message = 120;
+			min = 120;
 			break;
 		case 1:
 			mainSceneScript.workingMoneyPlus = 35;
 			mainSceneScript.timeRemaining = mainSceneScript.timeRemaining.AddHours (1);
-			message = 60;
+			min = 60;
 			break;
 		case 30:
 			mainSceneScript.workingMoneyPlus = 15;
 			mainSceneScript.timeRemaining = mainSceneScript.timeRemaining.AddHours (0.5);
-			message = 30;
+			min = 30;
 			break;
 
 		}
@@ -84,7 +84,7 @@ public class workScript : MonoBehaviour {
 		PlayerPrefs.SetInt ("workingMoneyPlus",mainSceneScript.workingMoneyPlus);
 
 		// The reminder fires after the same number of minutes the shift lasts.
-		Notification.instance.ScheduleCustom ("YOUR ENERGY IS 100%", "TRAIN AGAIN ON THE GYM!",TimeSpan.FromMinutes (message));
+		Notification.instance.ScheduleCustom ("YOUR ENERGY IS 100%", "TRAIN AGAIN ON THE GYM!",TimeSpan.FromMinutes (min));
 		start_end.Ending ("cityScene");
 	}
 
