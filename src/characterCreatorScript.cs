@@ -313,7 +313,7 @@ public class characterCreatorScript : MonoBehaviour {
 
         // PlayerPrefs has no DateTime or long setter, so the time is stored as the decimal string
         // of DateTime.ToBinary; read it back with long.Parse and DateTime.FromBinary.
-        PlayerPrefs.SetString("timeRemaining", mainSceneScript.timeRemaining.AddHours(0).ToBinary().ToString());
+        PlayerPrefs.SetString("timeRemaining", mainSceneScript.timeRemaining.ToBinary().ToString());
         PlayerPrefs.SetInt("isWorking", 0);
         PlayerPrefs.SetInt("isSleeping", 0);
 
